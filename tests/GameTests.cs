@@ -51,6 +51,7 @@ public class GameTests
     {
         Run(20);
         Game.InitGame();
+        Find("Bomb").transform.position = new Vector3(-9, 0, -9);
         Input.keyDown = KeyCode.B;
         Run(10);
         var bomb = Find("Bomb").transform.position;
