@@ -37,7 +37,7 @@ public partial class Program
         var body = cube.AddComponent<Rigidbody>();
         (body.useGravity, body.drag) = (false, 2);
         var tile = cube.AddComponent<Tile>();
-        (tile.accelForce, tile.explotionForce, tile.heightThreshold) = (300, 3000, 0.05f);
+        (tile.accelForce, tile.explotionForce, tile.heightThreshold) = (300, 50, 0.05f);
         var floor = new GameObject("Floor").AddComponent<PerlinFloor>();
         (floor.size, floor.scale, floor.cube) = (25, 4.7f, cube);
         var bomb = new GameObject("Bomb").AddComponent<Bomb>();

@@ -34,7 +34,7 @@ public class Bomb : MonoBehaviour
         timer -= Time.deltaTime;
         // The coroutine resets the timer before its first yield, so the next frame sees a fresh
         // countdown.
-        if(timer<=0 || Input.GetKeyDown(KeyCode.B)){
+        if(!booming && (timer<=0 || Input.GetKeyDown(KeyCode.B))){
             StartCoroutine(BoomSequence());
         }
         

@@ -37,7 +37,7 @@ public class Tile : MonoBehaviour
 
     public void RaiseFloor(float force){
         // Force is multiplied by five before scaling by explotionForce.
-        rb.AddForce(Vector3.up*explotionForce*(force*5)*Time.deltaTime,ForceMode.Acceleration);
+        rb.AddForce(Vector3.up*explotionForce*(force*5),ForceMode.Acceleration);
     }
 
     #endregion

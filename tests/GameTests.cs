@@ -59,7 +59,7 @@ public class GameTests
         Assert.Contains(Tiles, t => Distance(t) == 0);
         Assert.All(Tiles.Where(t => Distance(t) <= 1), t => Assert.True(t.position.y > 0));
         Assert.All(Tiles.Where(t => Distance(t) >= 6), t => Assert.Equal(0, t.position.y));
-        Assert.All(Tiles, t => Assert.True(t.GetComponent<Rigidbody>().velocity.y <= 3000 * 5 / 3600f));
+        Assert.All(Tiles, t => Assert.True(t.GetComponent<Rigidbody>().velocity.y <= 50 * 5 / 60f));
         var far = Tiles.OrderBy(Distance).Last();
         far.position.y = 0.04f; // within heightThreshold 0.05: no pull
         Find("Bomb").SetActive(false);
