@@ -58,7 +58,7 @@ public class Bomb : MonoBehaviour
                     knownColliders.Add(col);
                     // Inner tiles get stronger lifts: with boomRadius 10, radius 1 gives up to 1,
                     // radius 6 up to 0.8.
-                    col.GetComponent<Tile>().RaiseFloor(Random.Range(0.1f,Mathf.InverseLerp(0f,0.5f,(float)(boomRadius-expRadius)/boomRadius)));
+                    col.GetComponent<Tile>().RaiseFloor(Random.Range(0.1f,Mathf.InverseLerp(0f,0.5f,(boomRadius-expRadius)/boomRadius)));
                 }
             }
             expRadius += boomSpeed;
